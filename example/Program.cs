@@ -6,6 +6,7 @@ using UnityEngine.SceneManagement;
 
 Scenes.Register();
 Application.platform = RuntimePlatform.Android;
+Console.WriteLine("best score kept from the run before: " + PlayerPrefs.GetInt("score", 0));
 SceneManager.LoadScene("scene_start");
 Scenes.Step(2);
 Console.WriteLine("background music objects: " + Host.Objects.Count(g => g.name == "MusicBk"));
