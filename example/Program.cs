@@ -55,7 +55,7 @@ static void Crash()
     Scenes.Step(2);
     Scenes.Meet(GameObject.FindGameObjectWithTag("ball"), GameObject.FindGameObjectWithTag("brick"));
     Scenes.Step(1);
-    Console.WriteLine("burst particles: " + Host.Objects.Count(g => g.GetComponent<FeatureAnimation>() != null));
+    Console.WriteLine("burst particles: " + Scenes.All<FeatureAnimation>().Length);
     Scenes.Until("scene_over");
     ShowOver();
 }

@@ -78,7 +78,9 @@ public static class Scenes
         return source;
     }
 
-    public static T Find<T>() => Host.Objects.Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+    public static T[] All<T>() => Host.Objects.Select(g => g.GetComponent<T>()).Where(c => c != null).ToArray();
+
+    public static T Find<T>() => All<T>().FirstOrDefault();
 
     // Frames of 0.02 s, until the game quits.
     public static void Step(int frames)

@@ -32,7 +32,7 @@ public class GameTests
     public void BackgroundTileElevenBelowTheCameraMovesAboveIt()
     {
         Play.Begin("scene_main");
-        MoveBG[] tiles = Play.All<MoveBG>();
+        MoveBG[] tiles = Scenes.All<MoveBG>();
         Play.Climb(11);
         Host.Step();
         Assert.Equal(Play.Tagged("MainCamera").transform.position.y + 12.28f, tiles[0].transform.position.y, 3);
@@ -43,13 +43,13 @@ public class GameTests
     public void BrickGroupsSpawnAheadAtRandomMirroredAndGoBehind()
     {
         Play.Begin("scene_main");
-        Assert.Equal(new[] { 6f, 15.5f }, Play.All<StructModel>().Select(g => g.transform.position.y));
+        Assert.Equal(new[] { 6f, 15.5f }, Scenes.All<StructModel>().Select(g => g.transform.position.y));
         var seen = new HashSet<string>();
         for (float camera = 7; camera < 300; camera += 7)
         {
             Play.Climb(camera);
             Host.Step();
-            StructModel[] groups = Play.All<StructModel>();
+            StructModel[] groups = Scenes.All<StructModel>();
             Assert.All(groups, g => Assert.InRange(g.transform.position.y - camera, -12, 30));
             Assert.True(groups.Max(g => g.transform.position.y) - camera >= 12);
             seen.UnionWith(groups.Select(g => g.gameObject.name + g.transform.localScale.x));
@@ -113,7 +113,7 @@ public class GameTests
         Host.Step();
         Assert.Equal(1, Play.Printed("AudioSource plays crash"));
         Assert.Equal(0, ball.GetComponent<SpriteRenderer>().color.a);
-        FeatureAnimation[] burst = Play.All<FeatureAnimation>();
+        FeatureAnimation[] burst = Scenes.All<FeatureAnimation>();
         float[] sizes = burst.Select(p => p.transform.localScale.x).ToArray();
         Assert.Equal(19, sizes.Distinct().Count());
         Assert.Equal(19, burst.Select(p => p.GetComponent<Rigidbody2D>().velocity.x).Distinct().Count());

@@ -25,8 +25,6 @@ static class Play
 
     public static GameObject Tagged(string tag) => GameObject.FindGameObjectWithTag(tag);
 
-    public static T[] All<T>() => Host.Objects.Select(g => g.GetComponent<T>()).Where(c => c != null).ToArray();
-
     public static int Printed(string line) => Output.ToString().Split('\n').Count(l => l.TrimEnd() == line);
 
     // Moves the camera and the ball with it, so that the ball stays in sight.
