@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// scene_main: jobs 2 to 9, then the rules they rest on.
+// scene_main: the play, then the rules it rests on.
 public class GameTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// scene_start and scene_over: jobs 1 and 10 to 13, then the branches they rest on.
+// scene_start and scene_over: the menus, then the branches they rest on.
 public class MenuTests
 {
     static string View(string page) =>
