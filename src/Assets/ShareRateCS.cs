@@ -133,16 +133,16 @@ public class ShareRateCS : MonoBehaviour {
             try
             {
                 AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
-                AndroidJavaObject intentBuilder = new AndroidJavaObject("android.content.Intent");
-                intentBuilder.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
-                AndroidJavaClass uriBuilder = new AndroidJavaClass("android.net.Uri");
-                AndroidJavaObject uriInstance = uriBuilder.CallStatic<AndroidJavaObject>("parse", "file://" + destination);
-                intentBuilder.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriInstance);
-                intentBuilder.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), androidShareText);
-                intentBuilder.Call<AndroidJavaObject>("setType", "image/jpeg");
+                AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
+                intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
+                AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
+                AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + destination);
+                intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
+                intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), androidShareText);
+                intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
                 AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                 AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-                AndroidJavaObject chooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", intentBuilder, androidShareTitle);
+                AndroidJavaObject chooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", intentObject, androidShareTitle);
                 currentActivity.Call("startActivity", chooser);
             }
             catch (System.IO.IOException)
