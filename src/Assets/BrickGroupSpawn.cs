@@ -32,7 +32,6 @@ public class BrickGroupSpawn : MonoBehaviour {
     private GameObject SpawnBrickGroup()
     {
         int index = UnityEngine.Random.Range(0, barGroups.Length);
-        GameObject clone = GameObject.Instantiate(barGroups[index], Vector3.zero, Quaternion.identity, transform);
-        return clone;
+        return GameObject.Instantiate(barGroups[index], Vector3.zero, Quaternion.identity, transform);
     }
 }

@@ -43,7 +43,7 @@ public class ShareRateCS : MonoBehaviour {
             intentObject.Call<AndroidJavaObject>("setData", uriObject);
             AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaObject jChooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", intentObject, string.Empty);
+            intentClass.CallStatic<AndroidJavaObject>("createChooser", intentObject, string.Empty);
             currentActivity.Call("startActivity", intentObject);
         }
     }
@@ -55,8 +55,7 @@ public class ShareRateCS : MonoBehaviour {
     {
         if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            string url = "itms-apps://itunes.apple.com/app/id" + iosAppId;
-            Application.OpenURL(url);
+            Application.OpenURL("itms-apps://itunes.apple.com/app/id" + iosAppId);
         }
         else if (Application.platform == RuntimePlatform.Android)
         {
@@ -68,7 +67,7 @@ public class ShareRateCS : MonoBehaviour {
             intentObject.Call<AndroidJavaObject>("setData", uriObject);
             AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaObject jChooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", intentObject, string.Empty);
+            intentClass.CallStatic<AndroidJavaObject>("createChooser", intentObject, string.Empty);
             currentActivity.Call("startActivity", intentObject);
         }
     }
@@ -80,8 +79,7 @@ public class ShareRateCS : MonoBehaviour {
     {
         if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            string url = "itms-apps://itunes.apple.com/app/id" + iosAppId;
-            Application.OpenURL(url);
+            Application.OpenURL("itms-apps://itunes.apple.com/app/id" + iosAppId);
         }
         else if (Application.platform == RuntimePlatform.Android)
         {
@@ -93,7 +91,7 @@ public class ShareRateCS : MonoBehaviour {
             intentObject.Call<AndroidJavaObject>("setData", uriObject);
             AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaObject jChooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", intentObject, string.Empty);
+            intentClass.CallStatic<AndroidJavaObject>("createChooser", intentObject, string.Empty);
             currentActivity.Call("startActivity", intentObject);
         }
     }
