@@ -43,10 +43,10 @@ public class DragStickBar : MonoBehaviour {
     private void OnStickDragEvent(Vector2 vec)
     {
         distanceX = vec.x;
-        float temp = distanceX / 6;
-        if (Mathf.Abs(temp + originEularZ) < 75)
+        float dragAngle = distanceX / 6;
+        if (Mathf.Abs(dragAngle + originEularZ) < 75)
         {
-            transform.rotation = Quaternion.Euler(0, 0, originEularZ+temp);
+            transform.rotation = Quaternion.Euler(0, 0, originEularZ+dragAngle);
         }
         if (dragBarAnim)
         {
